@@ -101,12 +101,16 @@ namespace Beacon_Read_Writer
             public string Read_DateTime_Format { get; set; }
             public string txtBeaconClientID { get; set; }
             public string txtBeaconClientSecret { get; set; }
+            public string Beacon_API_URL { get; set; }
+            public string Beacon_Token_URL { get; set; }
             public SettingsFields()
             {
                 Readings_FN = "";
                 Read_DateTime_Format = "";
                 txtBeaconClientID = "";
                 txtBeaconClientSecret = "";
+                Beacon_API_URL = "https://api.beaconama.net";
+                Beacon_Token_URL = "https://wave.beaconama.net/api/v3/client";
             }
         }
 

@@ -128,9 +128,9 @@ namespace Beacon_Read_Writer
 
             System.Console.WriteLine("Report URL: " + s_Report_URL);
 
-            // Report and status URLs from the service are paths. They are joined to this host, so
-            // they must start with "/".
-            string url = "https://api.beaconama.net" + s_Report_URL;
+            // Report and status URLs from the service are paths. They are joined to the
+            // Beacon_API_URL setting, so they must start with "/".
+            string url = settings.settings_fields.Beacon_API_URL + s_Report_URL;
 
             System.Console.WriteLine("Complete Report URL: [" + url + "]");
 
@@ -513,7 +513,7 @@ namespace Beacon_Read_Writer
             s_Report_URL = "";
             i_Pct_Complete = 0;
 
-            string url = "https://api.beaconama.net" + s_Status_URL;
+            string url = settings.settings_fields.Beacon_API_URL + s_Status_URL;
 
             System.Console.WriteLine("Status URL: " + url);
             
@@ -655,7 +655,7 @@ namespace Beacon_Read_Writer
             s_Security_Token = "";
 
             string url;
-            url = "https://wave.beaconama.net/api/v3/client";
+            url = settings.settings_fields.Beacon_Token_URL;
 
             System.Console.WriteLine("Read Report URL: " + url);
 
@@ -808,7 +808,7 @@ namespace Beacon_Read_Writer
             
             string url;
 
-            url = "https://api.beaconama.net/v2/eds/read";
+            url = settings.settings_fields.Beacon_API_URL + "/v2/eds/read";
 
             string sReportCols = "Account_ID,Account_First_Name,Account_Last_Name,Account_Full_Name,Account_Email,Account_Phone,Billing_Address_Line1,Billing_Address_Line2,Billing_City,Billing_State,Billing_Zip,Billing_Country,Location_ID,Location_Name,Location_Address_Line1,Location_Address_Line2,Location_City,Location_State,Location_Zip,Location_Country,Location_Latitude,Location_Longitude,Service_Point_ID,Service_Point_ID,Service_Point_Type,Service_Point_Cycle, Service_Point_Route,Service_Point_Class_Code,Service_Point_Class_Code_Normalized,Service_Point_Latitude,Service_Point_Longitude,Meter_ID,Meter_SN,Meter_Manufacturer,Meter_Model,Meter_Size,Meter_Install_Date,Endpoint_SN,Endpoint_Type,Register_Number,Register_Unit_Of_Measure,Register_Resolution,Endpoint_Install_Date,Read_Sequence,Alert_Code,High_Read_Limit,Low_Read_Limit,Tamper_Code,Read_Code,Trouble_Code,Read_Method,Read,Read_Time,Reader_Initials,Read_Code_1,Read_Code_2,Read_Code_3";
 
@@ -1017,7 +1017,9 @@ namespace Beacon_Read_Writer
                 System.Console.WriteLine(sOut);
 
                 Cursor.Current = Cursors.Default;
-                b_Success = true;
+                b_Success = false;
+                // The error is shown above, so the click handler gets the short status text instead.
+                s_Err_Msg = sOut;
 
                 // Show that the security token failed
                 this.btnAcquireSecurityToken.BackColor = Color.Red;
@@ -1052,7 +1054,8 @@ namespace Beacon_Read_Writer
                 Cursor.Current = Cursors.Default;
 
                 this.btnMakeRequest.BackColor = Color.Red;
-                b_Success = true;
+                b_Success = false;
+                s_Err_Msg = sOut;
                 return b_Success;
             }
 
