@@ -23,6 +23,37 @@ namespace Beacon_Read_Writer.Tests
         }
 
         [Fact]
+        public void Start_WithABrokenSettingsFile_ShowsTheErrorAndNoFile()
+        {
+            Directory.CreateDirectory(@"c:\ProgramData\Beacon-Read-Writer");
+            File.WriteAllText(s_Settings_FN, "{\"Readings_FN\": ");
+
+            frmMain fMain = StartMainWindow();
+
+            Assert.Equal("", Get<TextBox>(fMain, "txtBeaconReadingFile").Text);
+            Assert.NotEqual("", Get<StatusStrip>(fMain, "statusStrip1").Items["toolStripStatus1"].Text);
+            fMain.Close();
+        }
+
+        [Fact]
+        public void Settings_Cancel_LeavesTheSettingsAsTheyWere()
+        {
+            frmMain fMain = StartMainWindow();
+            this.a_Answer = f =>
+            {
+                Get<TextBox>(f, "txtReadingsFN").Text = "new.csv";
+                Get<Button>(f, "btnCancel").PerformClick();
+            };
+
+            Get<ToolStripMenuItem>(fMain, "settingsToolStripMenuItem").PerformClick();
+
+            Assert.Equal(DialogResult.Cancel, Assert.Single(this.l_Dialogs).DialogResult);
+            Assert.Equal("", Get<TextBox>(fMain, "txtBeaconReadingFile").Text);
+            Assert.False(File.Exists(s_Settings_FN));
+            fMain.Close();
+        }
+
+        [Fact]
         public void Settings_SavesTypedValuesAndShowsTheNewFile()
         {
             frmMain fMain = StartMainWindow();
