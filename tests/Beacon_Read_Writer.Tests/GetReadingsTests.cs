@@ -76,11 +76,6 @@ namespace Beacon_Read_Writer.Tests
             return fMain;
         }
 
-        private static string Status(frmMain fMain)
-        {
-            return Get<StatusStrip>(fMain, "statusStrip1").Items["toolStripStatusLabel1"].Text;
-        }
-
         [Fact]
         public void GetReadings_WritesTheNearestReadOfEachServicePointInRange()
         {
@@ -88,7 +83,7 @@ namespace Beacon_Read_Writer.Tests
 
             frmMain fMain = this.GetReadings("3");
 
-            Assert.Equal("Output file written successfully.", Status(fMain));
+            Assert.Equal("Output file written successfully.", Status(fMain, "toolStripStatusLabel1"));
             Assert.Empty(this.l_Dialogs);
             string[] a_Lines = File.ReadAllLines(s_CSV_FN);
             Assert.StartsWith("\"Account_ID\",\"Account_First_Name\",", a_Lines[0]);
@@ -130,7 +125,7 @@ namespace Beacon_Read_Writer.Tests
             // One message box with the error, and the failure stays in the status bar.
             Assert.Single(this.l_Dialogs);
             Assert.Equal(Color.Red, Get<Button>(fMain, "btnAcquireSecurityToken").BackColor);
-            Assert.Equal("Beacon reading request operation failed.", Status(fMain));
+            Assert.Equal("Beacon reading request operation failed.", Status(fMain, "toolStripStatusLabel1"));
             Assert.Equal("", File.ReadAllText(s_CSV_FN));
             fMain.Close();
         }
@@ -140,7 +135,7 @@ namespace Beacon_Read_Writer.Tests
         {
             frmMain fMain = this.GetReadings("3");
 
-            Assert.Equal("Settings are not configured.", Get<StatusStrip>(fMain, "statusStrip1").Items["toolStripStatus1"].Text);
+            Assert.Equal("Settings are not configured.", Status(fMain, "toolStripStatus1"));
             Assert.False(Get<GroupBox>(fMain, "groupProgress").Visible);
             fMain.Close();
         }

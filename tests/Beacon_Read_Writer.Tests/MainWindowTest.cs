@@ -69,6 +69,11 @@ namespace Beacon_Read_Writer.Tests
             return fMain;
         }
 
+        protected static string Status(frmMain fMain, string s_Label_Name)
+        {
+            return Get<StatusStrip>(fMain, "statusStrip1").Items[s_Label_Name].Text;
+        }
+
         protected static T Get<T>(object o, string s_Name)
         {
             return (T)o.GetType().GetField(s_Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);

@@ -31,7 +31,7 @@ namespace Beacon_Read_Writer.Tests
             frmMain fMain = StartMainWindow();
 
             Assert.Equal("", Get<TextBox>(fMain, "txtBeaconReadingFile").Text);
-            Assert.NotEqual("", Get<StatusStrip>(fMain, "statusStrip1").Items["toolStripStatus1"].Text);
+            Assert.NotEqual("", Status(fMain, "toolStripStatus1"));
             fMain.Close();
         }
 
