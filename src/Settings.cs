@@ -77,7 +77,8 @@ namespace Beacon_Read_Writer
                     using (StreamReader sr = new StreamReader(s_Settings_Full_Path))
                     {
                         string json = sr.ReadToEnd();
-                        settings_fields = JsonConvert.DeserializeObject<SettingsFields>(json);
+                        // An empty file gives null, and is taken as no file.
+                        settings_fields = JsonConvert.DeserializeObject<SettingsFields>(json) ?? new SettingsFields();
                         Console.WriteLine("Settings retrieved.");
                     }
                 }

@@ -160,6 +160,7 @@ namespace Beacon_Read_Writer
             // instead.
             if (((System.Net.HttpWebResponse)resp).StatusCode.ToString() != "OK")
             {
+                resp.Close();
                 s_Err_Msg = "Status request failed";
                 b_Success = false;
                 return b_Success;
@@ -228,8 +229,10 @@ namespace Beacon_Read_Writer
 
             try
             {
-                sr = new System.IO.StreamReader(s_JSON_Read_FN);
-                joResp = Newtonsoft.Json.Linq.JObject.Parse(sr.ReadToEnd());
+                using (sr = new System.IO.StreamReader(s_JSON_Read_FN))
+                {
+                    joResp = Newtonsoft.Json.Linq.JObject.Parse(sr.ReadToEnd());
+                }
             }
             catch (Exception ex)
             {
@@ -238,8 +241,6 @@ namespace Beacon_Read_Writer
                 b_Success = false;
                 return b_Success;
             }
-
-            sr.Close();
 
             if (joResp.ContainsKey("results"))
             {
@@ -542,6 +543,7 @@ namespace Beacon_Read_Writer
             // Status checks also expect 200. A non-OK reply ends the polling with an error.
             if (((System.Net.HttpWebResponse)resp).StatusCode.ToString() != "OK")
             {
+                resp.Close();
                 s_Err_Msg = "Status request failed";
                 b_Success = false;
                 return b_Success;
@@ -724,8 +726,9 @@ namespace Beacon_Read_Writer
             if (((System.Net.HttpWebResponse)resp).StatusCode.ToString() != "OK")
             {
                 // Credentials were rejected
+                resp.Close();
                 s_Err_Msg = "Credentials were rejected by Beacon";
-                b_Success = true;
+                b_Success = false;
                 return b_Success;
             }
 
@@ -877,8 +880,9 @@ namespace Beacon_Read_Writer
             if (((System.Net.HttpWebResponse)resp).StatusCode.ToString() != "Accepted")
             {
                 // Credentials were rejected
+                resp.Close();
                 s_Err_Msg = "Credentials were rejected by Beacon";
-                b_Success = true;
+                b_Success = false;
                 return b_Success;
             }
 
@@ -1148,6 +1152,7 @@ namespace Beacon_Read_Writer
                 // Show that the loops ran out
                 this.btnBuildingReport.BackColor = Color.Red;
                 b_Success = false;
+                s_Err_Msg = sOut;
                 return b_Success;
             }
 

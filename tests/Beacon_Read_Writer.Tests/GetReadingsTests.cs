@@ -54,14 +54,14 @@ namespace Beacon_Read_Writer.Tests
             this.stand_In = stand_In;
         }
 
-        private void SaveSettings(string s_Client_Secret)
+        private void SaveSettings(string s_Client_Secret, string s_API_Path = "")
         {
             Settings settings = new Settings();
             settings.settings_fields.Readings_FN = s_CSV_FN;
             settings.settings_fields.Read_DateTime_Format = "MM/dd/yyyy HH:mm";
             settings.settings_fields.txtBeaconClientID = BeaconStandIn.s_Client_ID;
             settings.settings_fields.txtBeaconClientSecret = s_Client_Secret;
-            settings.settings_fields.Beacon_API_URL = this.stand_In.s_URL;
+            settings.settings_fields.Beacon_API_URL = this.stand_In.s_URL + s_API_Path;
             settings.settings_fields.Beacon_Token_URL = this.stand_In.s_URL + "/api/v3/client";
             string s_ErrorMsg = "";
             Assert.True(settings.SaveToStorage(ref s_ErrorMsg), s_ErrorMsg);
@@ -112,10 +112,13 @@ namespace Beacon_Read_Writer.Tests
             fMain.Close();
         }
 
-        [Fact]
-        public void GetReadings_WithAWrongSecret_ShowsTheFailureAndWritesNoRows()
+        [Theory]
+        [InlineData("wrong-secret", "", "btnAcquireSecurityToken")]
+        // The token is granted, but the read request goes to an address the service does not know.
+        [InlineData(BeaconStandIn.s_Client_Secret, "/none", "btnMakeRequest")]
+        public void GetReadings_WhenTheTokenOrReadRequestFails_ShowsTheFailureAndWritesNoRows(string s_Client_Secret, string s_API_Path, string s_Failed_Light)
         {
-            this.SaveSettings("wrong-secret");
+            this.SaveSettings(s_Client_Secret, s_API_Path);
             // A report saved by an earlier run must not reach the CSV.
             Directory.CreateDirectory(@"c:\Beacon");
             File.WriteAllText(s_Report_FN, "{\"results\": [{\"Location_ID\": \"L9\", \"Service_Point_ID\": \"SP9\", \"Read\": \"7\"}]}");
@@ -124,7 +127,7 @@ namespace Beacon_Read_Writer.Tests
 
             // One message box with the error, and the failure stays in the status bar.
             Assert.Single(this.l_Dialogs);
-            Assert.Equal(Color.Red, Get<Button>(fMain, "btnAcquireSecurityToken").BackColor);
+            Assert.Equal(Color.Red, Get<Button>(fMain, s_Failed_Light).BackColor);
             Assert.Equal("Beacon reading request operation failed.", Status(fMain, "toolStripStatusLabel1"));
             Assert.Equal("", File.ReadAllText(s_CSV_FN));
             fMain.Close();
