@@ -405,7 +405,7 @@ namespace Beacon_Read_Writer
                 return b_Success;
             }
 
-            // 5. Load Readings From JSON File
+            // Load Readings From JSON File
 
             b_Success = LoadBeaconReadings(ref s_ErrMsg, @"c:\Beacon\BeaconReadings.json");
 
@@ -414,7 +414,7 @@ namespace Beacon_Read_Writer
                 return b_Success;
             }
 
-            // 6. Create New CSV File Of Readings
+            // Create New CSV File Of Readings
             try
             {
                 using (StreamWriter swCSVFile = new StreamWriter(s_CSV_Read_FN))
@@ -981,7 +981,7 @@ namespace Beacon_Read_Writer
             // day is ignored. For example, 28 Feb 2022 becomes "2022-02-28T23:59:00Z".
             s_Read_Date = this.dateTimePickerReadDate.Value.ToString("yyyy") + "-" + this.dateTimePickerReadDate.Value.ToString("MM") + "-" + this.dateTimePickerReadDate.Value.ToString("dd") + "T23:59:00Z";
 
-            // Step 3. Delete any existing output file
+            // Delete any existing output file
 
             try
             {
@@ -1000,7 +1000,7 @@ namespace Beacon_Read_Writer
                 return b_Success;
             }
 
-            // Step 4. Pull readings from Beacon
+            // Pull readings from Beacon
 
             Cursor.Current = Cursors.WaitCursor;
 
