@@ -788,7 +788,7 @@ namespace Beacon_Read_Writer
             return b_Success;
         }
         
-        private bool MakeBeaconRequest(ref string s_Err_Msg, ref string s_Status_URL, string s_Tolerance_Days, string s_Read_Date, bool b_UseStage, string s_Security_Token)
+        private bool MakeBeaconRequest(ref string s_Err_Msg, ref string s_Status_URL, string s_Tolerance_Hours, string s_Read_Date, bool b_UseStage, string s_Security_Token)
         {
             bool b_Success = true;
 
@@ -833,7 +833,7 @@ namespace Beacon_Read_Writer
             // requires.
             sPOST = sPOST + "Header_Columns=" + Uri.EscapeDataString(sReportCols);
             sPOST = sPOST + "&Date=" + Uri.EscapeDataString(s_Read_Date);
-            sPOST = sPOST + "&Tolerance=" + Uri.EscapeDataString(s_Tolerance_Days);
+            sPOST = sPOST + "&Tolerance=" + Uri.EscapeDataString(s_Tolerance_Hours);
             sPOST = sPOST + "&Output_Format=" + Uri.EscapeDataString(@"json");
 
             byte[] post_data = Encoding.UTF8.GetBytes(sPOST);
@@ -949,7 +949,7 @@ namespace Beacon_Read_Writer
             string s_Expires_In = "";
             string s_Token_Type = "";
             int i_Tolerance_Days;
-            string s_Tolerance_Days = "3";
+            string s_Tolerance_Hours = "3";
             string s_Read_Date = "2022-02-28T23:59:00Z";
             int i_Pct_Complete = 0;
             int i_Loops = 0;
@@ -975,7 +975,7 @@ namespace Beacon_Read_Writer
             // The service takes tolerance in hours, and the drop-down holds days, so the value is
             // multiplied by 24. For example, 3 days becomes "72" and 7 days becomes "168".
             i_Tolerance_Days = i_Tolerance_Days * 24;
-            s_Tolerance_Days = i_Tolerance_Days.ToString();
+            s_Tolerance_Hours = i_Tolerance_Days.ToString();
 
             // The request always asks for 23:59:00 UTC on the chosen day, and the picker's time of
             // day is ignored. For example, 28 Feb 2022 becomes "2022-02-28T23:59:00Z".
@@ -1044,7 +1044,7 @@ namespace Beacon_Read_Writer
             this.btnMakeRequest.BackColor = Color.Yellow;
             Application.DoEvents();
 
-            b_Success = MakeBeaconRequest(ref s_Err_Msg, ref s_Status_URL, s_Tolerance_Days, s_Read_Date, false, s_Security_Token);
+            b_Success = MakeBeaconRequest(ref s_Err_Msg, ref s_Status_URL, s_Tolerance_Hours, s_Read_Date, false, s_Security_Token);
 
             if (!b_Success)
             {
